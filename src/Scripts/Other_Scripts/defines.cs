@@ -39,7 +39,7 @@ public class defines {
 	public static bool return_to_select = false;//!< the result retun_to_select saved
 	public static bool next_screen = false;//!< the result next_screen saved
 	public static bool loading_screen = false;//!< the result loading_screen saved
-	public static bool bloodScreen = false;	//!< the result bloodScreen saved
+	public static bool bloodScreen = true;	//!< the result bloodScreen saved
 	public static bool forceAdd = false;	//!< the result forceAdd saved
 	public static bool stopGame = true;	//!< the result stopGame saved
 	public static bool noCars = true; //!< the result noCars saved	

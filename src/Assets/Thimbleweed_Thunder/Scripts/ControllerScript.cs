@@ -136,6 +136,11 @@ public class ControllerScript : MonoBehaviour {
 		
 		bipParentBackup = bip.parent;
 		
+		for(int z = 0; z < rigidbodies.Length; z++)
+		{
+			save_crash_position_of_player[z] = rigidbodies[z].transform.localPosition;
+			save_crash_rotation_of_player[z] = rigidbodies[z].transform.localEulerAngles;
+		}
 		foreach (Rigidbody r in rigidbodies)
 		{
 			r.isKinematic = false;
