@@ -33,10 +33,10 @@ static class Play
 		Player.Frame();
 	}
 
-	// the Game level with the tutorial done, ridden until the opening camera move is over
-	public static ControllerScript Ride()
+	// the Game level, ridden until the opening camera move is over; in the first game the tutorial keeps the traffic off
+	public static ControllerScript Ride(bool tutorialDone = true)
 	{
-		PlayerPrefs.SetInt("showTutorial", 1);
+		PlayerPrefs.SetInt("showTutorial", tutorialDone ? 1 : 0);
 		Load("Game");
 		Frames(1);
 		while (CameraHandler.moveCamera)
@@ -61,9 +61,9 @@ static class Play
 	public static GUIControl Drawn(string name) { return Player.controls.FirstOrDefault(c => c.label == name || c.text == name); }
 
 	// clicks the centre of the button drawn last frame, and runs one frame
-	public static void Click(string style)
+	public static void Click(string name)
 	{
-		GUIControl button = Player.controls.First(c => c.kind == "Button" && c.style == style);
+		GUIControl button = Player.controls.First(c => c.kind == "Button" && c.label == name);
 		Player.Click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
 		Player.Frame();
 	}
