@@ -143,7 +143,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public void Invoke(string methodName, float time) { Player.invokes.Add(new Player.Pending(this, methodName, Time.time + time)); }
+		public void Invoke(string methodName, float time) { Player.invokes.Add(new Player.Pending(this, methodName, Time.time + time - 0.0001f)); }
 
 		public void CancelInvoke(string methodName) { Player.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
 
