@@ -93,8 +93,15 @@ help, quit";
 				Console.WriteLine(c);
 			break;
 		case "objects":
-			foreach (GameObject go in Player.sceneObjects.Where(o => o.active && o.name.Contains(rest)))
-				Console.WriteLine(go.name + " " + go.transform.position + " " + string.Join(", ", go.GetComponentsInChildren(typeof(Component)).Where(c => c.gameObject == go).Select(c => c.GetType().Name)));
+			// each match with its children under it
+			foreach (GameObject go in Player.sceneObjects.Where(o => o.active && o.name.Contains(rest) && (o.transform.parent == null || !o.transform.parent.name.Contains(rest))))
+				foreach (Transform part in go.GetComponentsInChildren(typeof(Transform)))
+				{
+					int depth = 0;
+					for (Transform t = part; t != go.transform; t = t.parent)
+						depth++;
+					Console.WriteLine(new string(' ', 2 * depth) + part.name + " " + part.position + " " + string.Join(", ", part.GetComponentsInChildren(typeof(Component)).Where(c => c.gameObject == part.gameObject).Select(c => c.GetType().Name)));
+				}
 			break;
 		case "inspect":
 			GameObject target = GameObject.Find(rest) ?? Player.sceneObjects.FirstOrDefault(o => o.name == rest);
@@ -146,7 +153,7 @@ help, quit";
 
 	static bool Named(GUIControl c, string name) { return c.style == name || c.text == name || c.texture == name; }
 
-	// public fields, and properties of simple types
+	// public fields, and properties of simple types and of objects (by name)
 	static void Show(MemberInfo m, Component c)
 	{
 		FieldInfo f = m as FieldInfo;
@@ -154,12 +161,14 @@ help, quit";
 		if (f != null)
 			Console.WriteLine("  " + f.Name + " = " + Format(f.GetValue(c)));
 		else if (p != null && p.GetIndexParameters().Length == 0 && p.DeclaringType != typeof(UnityEngine.Object) && p.DeclaringType != typeof(Component)
-			&& (p.PropertyType.IsPrimitive || p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
+			&& (p.PropertyType.IsValueType || p.PropertyType == typeof(string) || p.PropertyType.IsSubclassOf(typeof(UnityEngine.Object))))
 			Console.WriteLine("  " + p.Name + " = " + Format(p.GetValue(c)));
 	}
 
 	static string Format(object value)
 	{
+		if (value is Material)
+			return ((Material)value).name + " " + ((Material)value).color;
 		if (value is UnityEngine.Object)
 			return (UnityEngine.Object)value ? ((UnityEngine.Object)value).name : "null";
 		if (value is GUIStyle)

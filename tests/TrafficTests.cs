@@ -117,6 +117,9 @@ public class TrafficTests
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("coins", coins);
+		// from the menu, whose cars were on the road too
+		Play.Load("Menu");
+		Assert.True(Play.Until(() => defines.usedCars.Count > 0, 300));
 		Play.Ride();
 		// the bike starts in the reach of the second lane's cars
 		Assert.True(Play.Until(() => defines.crashed, 3000));
@@ -151,6 +154,7 @@ public class TrafficTests
 		Assert.Equal(seat, bike.rigidbodies[0].transform.localPosition);
 		Assert.True(bike.rigidbodies.All(r => r.isKinematic));
 		Assert.Equal(4, bike.transform.position.z, 3);
+		Assert.All(defines.unusedCars, car => Assert.True(car));
 		float distance = defines.distanceTraveled;
 		Play.Frames(10);
 		Assert.True(defines.distanceTraveled > distance);

@@ -76,6 +76,7 @@ public class RoadGenerator : MonoBehaviour {
         {
             defines.unusedCars.Clear();
         }
+        defines.usedCars.Clear();
         for (int i = 0; i < listOfCars.Length; i++)
         {
             carsTracker[i] = listOfCars[i].GetComponent<ObstacleScript>();
