@@ -11,10 +11,7 @@ public class GooglePurchase
 	public string productId;
 }
 
-public class GoogleSkuInfo
-{
-	public string productId;
-}
+public class GoogleSkuInfo { }
 
 public static class GoogleIABManager
 {

@@ -118,7 +118,7 @@ namespace UnityEngine
 		{
 			double d = radians * 180.0 / Math.PI % 360.0;
 			if (d < 0) d += 360.0;
-			if (d > 359.9995) d = 0;
+			if (d > 359.9995 || d == 0) d = 0;
 			return (float)d;
 		}
 

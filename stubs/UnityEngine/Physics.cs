@@ -56,10 +56,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collision
-	{
-		public Collider collider;
-	}
+	public class Collision { }
 
 	public struct WheelHit
 	{
