@@ -100,7 +100,7 @@ help, quit";
 					int depth = 0;
 					for (Transform t = part; t != go.transform; t = t.parent)
 						depth++;
-					Console.WriteLine(new string(' ', 2 * depth) + part.name + " " + part.position + " " + string.Join(", ", part.GetComponentsInChildren(typeof(Component)).Where(c => c.gameObject == part.gameObject).Select(c => c.GetType().Name)));
+					Console.WriteLine(new string(' ', 2 * depth) + part.name + " " + part.position + " " + string.Join(", ", Components(part.gameObject).Select(c => c.GetType().Name)));
 				}
 			break;
 		case "inspect":
@@ -110,7 +110,7 @@ help, quit";
 				Console.WriteLine("no object " + rest);
 				break;
 			}
-			foreach (Component c in target.GetComponentsInChildren(typeof(Component)).Where(c => c.gameObject == target))
+			foreach (Component c in Components(target))
 			{
 				Console.WriteLine(c.GetType().Name + (c is Behaviour && !((Behaviour)c).enabled ? " (disabled)" : ""));
 				foreach (MemberInfo m in c.GetType().GetMembers(BindingFlags.Instance | BindingFlags.Public))
@@ -150,6 +150,9 @@ help, quit";
 			break;
 		}
 	}
+
+	// the object's own components, not its children's
+	static Component[] Components(GameObject go) { return go.GetComponentsInChildren(typeof(Component)).Where(c => c.gameObject == go).ToArray(); }
 
 	static bool Named(GUIControl c, string name) { return c.style == name || c.text == name || c.texture == name; }
 
