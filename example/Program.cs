@@ -14,7 +14,8 @@ tilt X            tilt the phone (Input.acceleration.x, -1 to 1)
 touch [X Y]       touch the screen (y from the bottom; default the centre)
 release [X Y]     lift the finger
 axis NAME V       set an input axis (Horizontal, Vertical)
-click NAME        click the control drawn last frame whose style, text or texture is NAME, and run one frame
+click NAME        click the control drawn last frame whose style, text or texture is NAME, run the frame
+                  that takes the click and one more, so that screen shows what the click led to
 screen            the controls drawn last frame
 objects [TEXT]    the active objects whose name holds TEXT
 inspect NAME      the public fields and properties of each component of that object
@@ -85,6 +86,7 @@ help, quit";
 				break;
 			}
 			Player.Click(control.rect.x + control.rect.width / 2, control.rect.y + control.rect.height / 2);
+			Player.Frame();
 			Player.Frame();
 			Console.WriteLine("clicked " + control);
 			break;
