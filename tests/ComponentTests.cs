@@ -125,7 +125,7 @@ public class ComponentTests
 		TranslateTest mover = new GameObject("Mover").AddComponent<TranslateTest>();
 		mover.translate = 1;
 		mover.angle = (float)System.Math.PI / 2;
-		new GameObject("Orientation").AddComponent<ScreenChekc>();
+		new GameObject("Orientation").AddComponent("ScreenCheck");
 		new GameObject("Rotatable").AddComponent<RotatableGuiItem>();
 		IntersectionTile crossing = new GameObject("Crossing").AddComponent<IntersectionTile>();
 		crossing.rotationPoint = new GameObject("RotationPoint").transform;

@@ -135,8 +135,11 @@ public class RideTests
 		PlayerPrefs.SetFloat("HighScore", 1);
 		PlayerPrefs.SetInt("coins", 1234);
 		PlayerPrefs.SetInt("showTutorial", 1);
+		PlayerPrefs.SetInt("powerup" + (int)PowerupTypes.TYPE_POLICE, 2);
 		Play.Load("Game");
 		Play.Frames(1);
+		// the saved power-ups stay as they are
+		Assert.Equal(2, PlayerPrefs.GetInt("powerup" + (int)PowerupTypes.TYPE_POLICE));
 		Transform camera = Camera.mainCamera.transform;
 		Assert.True(CameraHandler.moveCamera);
 		Assert.Null(Play.Drawn("speedometer"));
@@ -251,6 +254,7 @@ public class RideTests
 		defines.musicVolume = 0;
 		Assert.True(Play.Until(() => sound.eventsSource.volume == 0, 510));
 		Assert.Equal(0, sound.ambianceSource.volume);
+		Assert.Equal(0, sound.engineSource.volume);
 		Play.NoErrors();
 
 		defines.bikeToLoad = "Bike_honda";

@@ -224,8 +224,8 @@ public class CameraHandler : MonoBehaviour
 		rotAngle = -170;
 		pivotPoint = new Vector2(scWidth / 2, scHeight * 0.8f);
 		
-		PlayerPrefs.SetInt("antiJam", 5);
-		PlayerPrefs.SetInt("powerup" + (int)PowerupTypes.TYPE_POLICE, 5);
+		PlayerPrefs.SetInt("antiJam", PlayerPrefs.GetInt("antiJam", 5));
+		PlayerPrefs.SetInt("powerup" + (int)PowerupTypes.TYPE_POLICE, PlayerPrefs.GetInt("powerup" + (int)PowerupTypes.TYPE_POLICE, 5));
 		
 		pLifesLvl = PlayerPrefs.GetInt("pLifesLvl", 0);
 		pTuneUpLvl = PlayerPrefs.GetInt("pTuneUpLvl", 0);
@@ -427,8 +427,8 @@ public class CameraHandler : MonoBehaviour
 	void timerGhost()
 	{
 		guiTimeGhost = durationGhost - Time.time + beginTimeGhost;
-		minutesGhost = Mathf.Floor(guiTimeGhost / 59);
-		secondsGhost = guiTimeGhost % 59;
+		minutesGhost = Mathf.Floor(guiTimeGhost / 60);
+		secondsGhost = guiTimeGhost % 60;
 		fractionGhost = (guiTimeGhost * 100) % 100;
 		sTimerGhost = string.Format ("{0:00}:{1:00}:{2:00}", minutesGhost, secondsGhost, fractionGhost);
 	}
@@ -436,8 +436,8 @@ public class CameraHandler : MonoBehaviour
 	void timerPolicePass()
 	{
 		guiTimePolicePass = durationPolicePass - Time.time + beginTimePolicePass;
-		minutesPolicePass = Mathf.Floor(guiTimePolicePass / 59);
-		secondsPolicePass = guiTimePolicePass % 59;
+		minutesPolicePass = Mathf.Floor(guiTimePolicePass / 60);
+		secondsPolicePass = guiTimePolicePass % 60;
 		fractionPolicePass = (guiTimePolicePass * 100) % 100;
 		sTimerPolicePass = string.Format ("{0:00}:{1:00}:{2:00}", minutesPolicePass, secondsPolicePass, fractionPolicePass);
 	}
@@ -912,7 +912,7 @@ public class CameraHandler : MonoBehaviour
 	            int val;
 				val  = (div + 1) * 10000;
 
-				if(PlayerPrefs.GetInt("coins",0) > val)
+				if(PlayerPrefs.GetInt("coins",0) >= val)
 				{
 					if(defines.usedCars.Count > 0)
 					{
@@ -968,7 +968,7 @@ public class CameraHandler : MonoBehaviour
 				val  = (div + 1) * 10000;
 				
 				
-				if(PlayerPrefs.GetInt("coins",0) > val)
+				if(PlayerPrefs.GetInt("coins",0) >= val)
 				{
 					if(defines.usedCars.Count > 0)
 					{
@@ -1050,7 +1050,7 @@ public class CameraHandler : MonoBehaviour
                 loadAnotherScene = true;
                 defines.playButtonTapSound = true;
                 defines.bloodScreen = true;
-                numar++;
+                PlayerPrefs.SetInt("numberRate", ++numar);
                 defines.pause = false;
                 defines.showGuis = false;
 
@@ -1068,7 +1068,7 @@ public class CameraHandler : MonoBehaviour
             {
                 loadAnotherScene = true;
                 defines.playButtonTapSound = true;
-                numar++;
+                PlayerPrefs.SetInt("numberRate", ++numar);
                 defines.showGuis = false;
                 defines.pause = false;
                 resetDefines1();
@@ -1084,7 +1084,7 @@ public class CameraHandler : MonoBehaviour
 	            int val;
 				val  = (div + 1) * 10000;
 
-				if(PlayerPrefs.GetInt("coins",0) > val)
+				if(PlayerPrefs.GetInt("coins",0) >= val)
 				{
 					if(defines.usedCars.Count > 0)
 					{
@@ -1134,7 +1134,7 @@ public class CameraHandler : MonoBehaviour
             {
                 loadAnotherScene = true;
                 defines.playButtonTapSound = true;
-                numar++;
+                PlayerPrefs.SetInt("numberRate", ++numar);
                 defines.showGuis = false;
                 defines.pause = false;
 

@@ -123,8 +123,11 @@ public class GameSoundController : MonoBehaviour {
         policeSirenSource.clip = policeSirenClip;
         
         ambianceSource.loop = true;
-        ambianceSource.clip = inGameThemeClip;
-        ambianceSource.Play();
+        if (!ambianceSource.isPlaying)
+        {
+            ambianceSource.clip = inGameThemeClip;
+            ambianceSource.Play();
+        }
 
         eventsSource.loop = false;
     }
@@ -408,7 +411,7 @@ public class GameSoundController : MonoBehaviour {
             }
             else
             {
-                engineSource.volume = 1;
+                engineSource.volume = defines.soundsVolume;
             }
         #endregion
 
@@ -419,7 +422,7 @@ public class GameSoundController : MonoBehaviour {
 
         if (defines.warning == 0&&police)
         {
-            eventsSource.Stop();
+            policeSirenSource.Stop();
             police = false;
         }
 

@@ -242,7 +242,7 @@ public class RoadTile : MonoBehaviour
         switch (type)
         {
             case 0:
-                int lane = Random.Range(0, 4);
+                int lane = Random.Range(0, 5);
                 instantiateCoins(type, lane);
                 break;
             case 1:

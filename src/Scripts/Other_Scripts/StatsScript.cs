@@ -104,6 +104,6 @@ public class StatsScript : MonoBehaviour {
 	*/
 	public void MinusScore(uint temp)
 	{
-		score -= temp ;
+		score -= temp > score ? score : temp;
 	}//Substract or Add the score
 }

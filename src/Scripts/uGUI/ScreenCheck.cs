@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ScreenChekc : MonoBehaviour {
+public class ScreenCheck : MonoBehaviour {
 
 
 	void OnGUI() {

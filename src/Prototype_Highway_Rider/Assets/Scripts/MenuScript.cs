@@ -75,7 +75,7 @@ public class MenuScript : MonoBehaviour
 		sizeY = scHeight / 768f;
 
 		windowWidth = scWidth - 460 * sizeX;
-		windowHeight = scHeight - 90 * sizeX;
+		windowHeight = scHeight - 90 * sizeY;
 		
 		windowRect = new Rect(230 * sizeX, 80 * sizeY, windowWidth, windowHeight);
 
@@ -110,7 +110,7 @@ public class MenuScript : MonoBehaviour
 			PlayerPrefs.SetInt("coins", 0);
 		}
 
-		PlayerPrefs.SetInt("score", 0);
+		PlayerPrefs.SetFloat("score", 0);
 		defines.life = PlayerPrefs.GetInt("powerup" + 1, 1);
 
 		if (defines.initFlurry == true)
