@@ -149,8 +149,8 @@ public class CameraHandler : MonoBehaviour
 		scWidth = Screen.width;
 		scHeight = Screen.height;
 		
-		defines.sizeX = (float)scWidth / 1024;
-		defines.sizeY = (float)scHeight / 768;
+		defines.sizeX = scWidth / 1024;
+		defines.sizeY = scHeight / 768;
 		
 		FlurryAndroid.onStartSession("YOUR_FLURRY_API_KEY", false, false);
 	}
@@ -205,8 +205,8 @@ public class CameraHandler : MonoBehaviour
 		getTimeOnce = true;
 		timek = 200;	
 		
-		sizeX = (float)scWidth / 1024;
-		sizeY = (float)scHeight / 768;
+		sizeX = scWidth / 1024;
+		sizeY = scHeight / 768;
 		
 		windowWidth = scWidth - 460 * sizeX;
 		windowHeight = scHeight - 90 * sizeY;
@@ -576,7 +576,7 @@ public class CameraHandler : MonoBehaviour
 		if(reach == false)
 			if(Time.time - timpAfisare < 3)
 		{
-			GUI.Label(new Rect( (int)(Screen.width / 2 - 50)  , 50, 200, 175), string.Empty + div * 5 + " KM", fontKm);
+			GUI.Label(new Rect(Screen.width / 2 - 50, 50, 200, 175), string.Empty + div * 5 + " KM", fontKm);
 
 		}
 		
@@ -723,7 +723,7 @@ public class CameraHandler : MonoBehaviour
 	void GameOver()
 	{
 		
-		if((uint)defines.statsScript.score > PlayerPrefs.GetInt("HighScoreScore9"))
+		if(defines.statsScript.score > PlayerPrefs.GetInt("HighScoreScore9"))
 			PlayerPrefs.SetInt("HighScore",(int)defines.statsScript.score);
 		
 		defines.isBoostActive = false;
@@ -738,7 +738,7 @@ public class CameraHandler : MonoBehaviour
             return;
         }
 
-		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (long) (int) PlayerPrefs.GetFloat("score",0));
+		PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (int)PlayerPrefs.GetFloat("score",0));
 		
 	}
 

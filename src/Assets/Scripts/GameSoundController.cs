@@ -55,14 +55,14 @@ public class GameSoundController : MonoBehaviour {
         time_change_sound_engine = -1;
 
         //dynamical creation of audio components
-        passBySource = gameObject.AddComponent<AudioSource>() as AudioSource;
-        engineSource = gameObject.AddComponent<AudioSource>() as AudioSource;
-        policeSirenSource = gameObject.AddComponent<AudioSource>() as AudioSource;
-        ambianceSource = gameObject.AddComponent<AudioSource>() as AudioSource;
-        eventsSource = gameObject.AddComponent<AudioSource>() as AudioSource;
-        yamaha = gameObject.AddComponent<AudioSource>() as AudioSource;
-        characterSounds = gameObject.AddComponent<AudioSource>() as AudioSource;
-        afterCrash = gameObject.AddComponent<AudioSource>() as AudioSource;
+        passBySource = gameObject.AddComponent<AudioSource>();
+        engineSource = gameObject.AddComponent<AudioSource>();
+        policeSirenSource = gameObject.AddComponent<AudioSource>();
+        ambianceSource = gameObject.AddComponent<AudioSource>();
+        eventsSource = gameObject.AddComponent<AudioSource>();
+        yamaha = gameObject.AddComponent<AudioSource>();
+        characterSounds = gameObject.AddComponent<AudioSource>();
+        afterCrash = gameObject.AddComponent<AudioSource>();
 
         passByPoliceClip = (AudioClip)Resources.Load("Sounds/GameSoundsEffects/PolicePass");
         passByCarClip = (AudioClip)Resources.Load("Sounds/GameSoundsEffects/PassCar");

@@ -11,8 +11,8 @@ public class PowerUps : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		sizeX = (float)Screen.width/1024f;
-		sizeY = (float)Screen.height/768f;
+		sizeX = Screen.width/1024f;
+		sizeY = Screen.height/768f;
 	}
 	
 	// Update is called once per frame

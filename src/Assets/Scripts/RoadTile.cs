@@ -173,7 +173,7 @@ public class RoadTile : MonoBehaviour
                 for (int i = 0; i <= 4; i++)
                 {
                     GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(lanePositions[lane], 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
-                    ((GameObject)(temp)).transform.parent = holder.transform;
+                    temp.transform.parent = holder.transform;
                 }
                 break;
             case 1://right triangle
@@ -181,7 +181,7 @@ public class RoadTile : MonoBehaviour
                 for (int i = 0; i <= 4; i++)
                 {
                     GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(temp1, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
-                    ((GameObject)(temp)).transform.parent = holder.transform;
+                    temp.transform.parent = holder.transform;
                     if (i < 2)
                     {
                         temp1 -= 2.7f;
@@ -198,7 +198,7 @@ public class RoadTile : MonoBehaviour
                 for (int i = 0; i <= 4; i++)
                 {
                     GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(temp1, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
-                    ((GameObject)(temp)).transform.parent = holder.transform;
+                    temp.transform.parent = holder.transform;
                     if (i < 2)
                     {
                         temp1 += 2.7f;
@@ -218,7 +218,7 @@ public class RoadTile : MonoBehaviour
                     for (int j = 0; j < counter; j++)
                     {
                         GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(temp1, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
-                        ((GameObject)(temp)).transform.parent = holder.transform;
+                        temp.transform.parent = holder.transform;
                         temp1 += 2.7f;
                     }
                     if (i < 2)

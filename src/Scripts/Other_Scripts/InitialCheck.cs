@@ -15,8 +15,8 @@ public class InitialCheck : MonoBehaviour {
 	void Update () 
 	{
 		if(Screen.height<Screen.width){
-			defines.screen.x = (float)Screen.width;
-			defines.screen.y = (float)Screen.height;
+			defines.screen.x = Screen.width;
+			defines.screen.y = Screen.height;
 			
 			menuReff.playButton = new Rect(defines.screen.x * 0.3375f,defines.screen.y * 0.225f,defines.screen.x * 0.321875f,defines.screen.y * 0.19375f);
 			menuReff.highScoreButton = new Rect(defines.screen.x * 0.3375f,defines.screen.y * 0.4271f,defines.screen.x * 0.321875f,defines.screen.y * 0.19375f);

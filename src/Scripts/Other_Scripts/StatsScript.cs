@@ -30,9 +30,9 @@ public class StatsScript : MonoBehaviour {
 		if(!defines.pause)
 		{
 			if(defines.isBoostActive)
-			score=score + (uint)2;
+			score=score + 2;
 			else
-			score=score + (uint)1;
+			score=score + 1;
 			
 			//speeding up the game
 			if(defines.initialSpeed < 4f)//original max speed

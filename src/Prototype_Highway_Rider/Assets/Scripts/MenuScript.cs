@@ -165,7 +165,7 @@ public class MenuScript : MonoBehaviour
 		// Check if we must show leaderboards
 		if( mustShowLeaderboards ){
 			mustShowLeaderboards = false;
-			PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (long)(int)PlayerPrefs.GetFloat("score", 0) );
+			PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (int)PlayerPrefs.GetFloat("score", 0) );
 			PlayGameServices.showLeaderboards();
 		}
 	}
@@ -361,7 +361,7 @@ public class MenuScript : MonoBehaviour
 			{
 				defines.playButtonTapSound = true;
 				if(PlayGameServices.isSignedIn()){
-					PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (long)(int)PlayerPrefs.GetFloat("score", 0) );
+					PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (int)PlayerPrefs.GetFloat("score", 0) );
 					PlayGameServices.showLeaderboards();
 				}
 				else
