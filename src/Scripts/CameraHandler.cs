@@ -560,9 +560,9 @@ public class CameraHandler : MonoBehaviour
                 }
 
         GUI.Label(new Rect(scWidth - 270 * sizeX, 1 * sizeY, 250 * sizeX, 200 * sizeY), string.Empty, coinAndDistanceMark);
-        GUI.Label(new Rect(scWidth - 160 * sizeX, 30 * sizeY, 100 * sizeX, 30 * sizeY), string.Empty + string.Format("{0:#,###0}", ((int)defines.distanceTraveled)), font);
-        GUI.Label(new Rect(scWidth - 160 * sizeX, 85 * sizeY, 100 * sizeX, 30 * sizeY), string.Empty + string.Format("{0:#,###0}", PlayerPrefs.GetInt("coins", 0)), font);
-        GUI.Label(new Rect(scWidth - 160 * sizeX, 145 * sizeY, 100 * sizeX, 30 * sizeY), string.Empty + string.Format("{0:#,###0}", PlayerPrefs.GetFloat("HighScore")), font);
+        GUI.Label(new Rect(scWidth - 160 * sizeX, 30 * sizeY, 100 * sizeX, 30 * sizeY), string.Format("{0:#,###0}", (int)defines.distanceTraveled), font);
+        GUI.Label(new Rect(scWidth - 160 * sizeX, 85 * sizeY, 100 * sizeX, 30 * sizeY), string.Format("{0:#,###0}", PlayerPrefs.GetInt("coins", 0)), font);
+        GUI.Label(new Rect(scWidth - 160 * sizeX, 145 * sizeY, 100 * sizeX, 30 * sizeY), string.Format("{0:#,###0}", PlayerPrefs.GetFloat("HighScore")), font);
 		       		
 		if(defines.distanceTraveled > kmNumber)
 			if( reach == true)
@@ -576,7 +576,7 @@ public class CameraHandler : MonoBehaviour
 		if(reach == false)
 			if(Time.time - timpAfisare < 3)
 		{
-			GUI.Label(new Rect(Screen.width / 2 - 50, 50, 200, 175), string.Empty + div * 5 + " KM", fontKm);
+			GUI.Label(new Rect(Screen.width / 2 - 50, 50, 200, 175), div * 5 + " KM", fontKm);
 
 		}
 		
@@ -1019,7 +1019,7 @@ public class CameraHandler : MonoBehaviour
 	            showGameOverWindow = true;
 	        }
 
-            GUI.Label(new Rect(Screen.width / 2 - 70 * sizeX, 370 * sizeY, 500 * sizeX, 200 * sizeY), string.Empty + string.Format("{0:#,###0}", (div + 1) * 10000), coinTxt);
+            GUI.Label(new Rect(Screen.width / 2 - 70 * sizeX, 370 * sizeY, 500 * sizeX, 200 * sizeY), string.Format("{0:#,###0}", (div + 1) * 10000), coinTxt);
             GUI.Label(new Rect(Screen.width / 2 + 100 * sizeX, 375 * sizeY, 30 * sizeX, 35 * sizeY), string.Empty, coinFaraCadru);
             GUI.Label(new Rect(Screen.width / 2 - 125 * sizeX, 500 * sizeY, 300 * sizeX, 25 * sizeY), string.Empty, BackgroundBarTimer);
             GUI.Label(new Rect(Screen.width / 2 - 125 * sizeX, 500 * sizeY, barLength * sizeX, 25 * sizeY), string.Empty, BarTimer);

@@ -158,8 +158,7 @@ public class GameSoundController : MonoBehaviour {
 
     private void gameplayLaunchShounds()
     {
-        int x = UnityEngine.Random.Range(1, 6);
-        switch (x)
+        switch (UnityEngine.Random.Range(1, 6))
         {
             case 1:
                 {
@@ -198,8 +197,7 @@ public class GameSoundController : MonoBehaviour {
 
     private void afterCrashSounds()
     {
-        int x = UnityEngine.Random.Range(1, 5);
-        switch (x)
+        switch (UnityEngine.Random.Range(1, 5))
         {
             case 1:
                 {

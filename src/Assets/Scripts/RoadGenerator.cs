@@ -265,8 +265,7 @@ public class RoadGenerator : MonoBehaviour {
 
     private GameObject FindFreeTile()
     {
-        GameObject[] possibleChoice = standardTiles;
-        foreach(GameObject tile in possibleChoice)
+        foreach(GameObject tile in standardTiles)
         {
             if(tile.GetComponent<RoadTile>().isInUse == false)
             {

@@ -81,8 +81,7 @@ public class RoadTile : MonoBehaviour
      */
     private int ReturnObstacleHolderPosition(float temp)
     {
-        int temp1 = Mathf.RoundToInt(temp * 10);
-        switch (temp1)
+        switch (Mathf.RoundToInt(temp * 10))
         {
             case -71:
                 return 0;

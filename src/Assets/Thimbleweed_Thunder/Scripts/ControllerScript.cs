@@ -336,8 +336,7 @@ public class ControllerScript : MonoBehaviour {
 			
 			for(int i = 0; i < wheelsRef.Length; i++)
 			{
-				string aux = defines.bikeToLoad;
-				switch(aux)
+				switch(defines.bikeToLoad)
 				{
 				case "Bike_honda":
 				wheelsRef[i].Rotate(defines.speed * 50, 0, 0);

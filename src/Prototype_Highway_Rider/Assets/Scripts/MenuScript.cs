@@ -333,7 +333,7 @@ public class MenuScript : MonoBehaviour
 				defines.playButtonTapSound = true;
 				defines.next_screen = false;
 				defines.loading_screen = true;
-				AsyncOperation async = Application.LoadLevelAsync("Game");
+				Application.LoadLevelAsync("Game");
 			}
 			
 			if (GUI.Button (new Rect(scWidth - 370*sizeX, 300 * sizeY, 350 * sizeX, btnHeight * sizeY), string.Empty, needTuningBtn))

@@ -147,7 +147,7 @@ public class NitroScript : MonoBehaviour {
 		{
 			GUI.DrawTexture(new Rect(940.0f * sizeX, 570.0f * sizeY, 45 * sizeX, 180 * sizeY), tankBack);
 			GUI.DrawTexture(new Rect(936.0f * sizeX, 735.0f * sizeY, 55 * sizeX, -150 * sizeY * (nitroFill / 30.0f)), tankFill);
-			GUI.Label(new Rect(937.0f * sizeX, 520.0f * sizeY, 60 * sizeX, 250 * sizeY), "" + nitroTanks.ToString(), nitroStyle);
+			GUI.Label(new Rect(937.0f * sizeX, 520.0f * sizeY, 60 * sizeX, 250 * sizeY), nitroTanks.ToString(), nitroStyle);
 		}
 	}
 	

@@ -41,7 +41,7 @@ public class RandomPosition : MonoBehaviour {
 	IEnumerator total_time()
 	{
 		yield return new WaitForSeconds(4f);
-		AsyncOperation op = Application.LoadLevelAsync("Menu");
+		Application.LoadLevelAsync("Menu");
 	}
 	
 	
