@@ -111,7 +111,7 @@ public class MenuScript : MonoBehaviour
 		}
 
 		PlayerPrefs.SetFloat("score", 0);
-		defines.life = PlayerPrefs.GetInt("powerup" + 1, 1);
+		defines.life = PlayerPrefs.GetInt("powerup" + (int)PowerupTypes.TYPE_LIFE, 1);
 
 		if (defines.initFlurry == true)
 		{
