@@ -156,7 +156,7 @@ public class GameSoundController : MonoBehaviour {
         }
     }
 
-    private void gameplayLaunchShounds()
+    private void gameplayLaunchSounds()
     {
         switch (UnityEngine.Random.Range(1, 6))
         {
@@ -191,7 +191,7 @@ public class GameSoundController : MonoBehaviour {
                     break;
                 }
         }
-        defines.gameplayLunchPlaySound = false;
+        defines.gameplayLaunchPlaySound = false;
     }
 
 
@@ -401,7 +401,7 @@ public class GameSoundController : MonoBehaviour {
         }
         #endregion
 
-        #region OPPRESPAUSE
+        #region PAUSE_ENGINE_SOUND
             if (defines.controllerScriptRef.pause_engine_sound)
             {
                 engineSource.volume = 0;
@@ -438,9 +438,9 @@ public class GameSoundController : MonoBehaviour {
             resume_pause = false;           
         }
 
-        if (defines.gameplayLunchPlaySound)
+        if (defines.gameplayLaunchPlaySound)
         {
-            gameplayLaunchShounds();
+            gameplayLaunchSounds();
         }
         if (defines.afterCrashPlaySound)
         {

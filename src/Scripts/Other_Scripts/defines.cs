@@ -47,7 +47,7 @@ public class defines {
 	public static bool showGuis = true;	//!< the result showGuis saved
 	public static bool showSaveMe = true;	//!< the result showSaveMe saved
 	public static bool initialization = true;//!< the result init saved
-	public static bool gameplayLunchPlaySound = false;
+	public static bool gameplayLaunchPlaySound = false;
 	public static bool afterCrashPlaySound = false;
 	public static bool carsMove = false;
 	

@@ -12,7 +12,7 @@ public class ControllerScript : MonoBehaviour {
 
 	public Material bikeMaterial, charMaterial;
 	public bool inCollision = false;
-	private bool ok = false, ok2 = false;
+	private bool countReturnToBike = false, countReturnTrigger = false;
 	public static bool firstAnimation = false;
 	static public bool wheelieLoop = true;
 	private float collisionTime;
@@ -92,8 +92,8 @@ public class ControllerScript : MonoBehaviour {
 		bip = GameObject.Find("Bip01").transform;
 		 
 		jump = false;
-		ok = false;
-		ok2 = false;
+		countReturnToBike = false;
+		countReturnTrigger = false;
 		
 		
 		foreach (Rigidbody r in rigidbodies)
@@ -124,7 +124,7 @@ public class ControllerScript : MonoBehaviour {
 		pause_engine_sound = true;
 		timer_return_to_bike = 10;
 		timer_return_trigger_value = 2;
-		ok = true;
+		countReturnToBike = true;
 		defines.speedBackup = defines.speed;
 		defines.initialSpeedBackup = defines.initialSpeed;
 		
@@ -156,10 +156,10 @@ public class ControllerScript : MonoBehaviour {
 
 		rigidbody.AddForce(new Vector3(0f, 10f, 10f), ForceMode.VelocityChange);
 		rigidbodies[0].AddForce(new Vector3(0f, 60f, 90f), ForceMode.VelocityChange);
-		StartCoroutine(MyMethod());
+		StartCoroutine(SetForceAddAfterDelay());
 	}
 	
-	IEnumerator MyMethod()
+	IEnumerator SetForceAddAfterDelay()
 	{
 		yield return new WaitForSeconds(3f);
 		defines.forceAdd = true;
@@ -276,15 +276,15 @@ public class ControllerScript : MonoBehaviour {
 				Invoke ("OffIgnore", 0.4f);
 				animation.Stop();
 			}
-			if(ok){
+			if(countReturnToBike){
 				timer_return_to_bike -= Time.deltaTime;
 			}
 			
-			if(ok2){
+			if(countReturnTrigger){
 				timer_return_trigger_value -= Time.deltaTime;
 				if(timer_return_trigger_value <= 0){
 					collider.isTrigger = true;
-					ok2 = false;
+					countReturnTrigger = false;
 				}
 			}
 			
@@ -362,7 +362,7 @@ public class ControllerScript : MonoBehaviour {
 				{
 					if(firstAnimation == false)
 					{
-						defines.gameplayLunchPlaySound = true;
+						defines.gameplayLaunchPlaySound = true;
 						switch(defines.bikeToLoad) {
 							case "Bike_lods":
 								randomAnim = Random.Range(0, 2);
@@ -588,7 +588,7 @@ public class ControllerScript : MonoBehaviour {
 		}
 	}
 	
-	float TileReader(float tilt)
+	float TiltReader(float tilt)
 	{
 		float g = tilt < 0 ? -1 : 1;
 		
