@@ -9,12 +9,12 @@ public class CameraHandler : MonoBehaviour
 	public static bool resumeGame = false;
 
 	bool getTimeOnce;
-	private bool pp = false;
+	private bool policePassOn = false;
 	
 	private bool timerGhostActive = false;
 	private bool timerPolicePassActive = false;
 	
-	float timek;
+	float bloodEndTime;
 	float scWidth;
 	float scHeight;
 	
@@ -22,7 +22,7 @@ public class CameraHandler : MonoBehaviour
 	
 	float windowWidth;
 	float windowHeight;
-	float aux;
+	float bloodAlpha;
 	
 	bool overHighScore = false, showLabel = false, passedHighScore = false;
 	bool tiltLeftOk = false, tiltRightOk = false, touchNitroOk = false;
@@ -105,7 +105,7 @@ public class CameraHandler : MonoBehaviour
 	
     float windowWidthRate, windowHeightRate;
 
-	private bool ok = true;
+	private bool stopBoost = true;
 	
 	public string[] BikeName;
 	int focusedWindow, toDraw, closeWindow = -1;
@@ -203,7 +203,7 @@ public class CameraHandler : MonoBehaviour
 		
 		defines.coins = 0;			
 		getTimeOnce = true;
-		timek = 200;	
+		bloodEndTime = 200;	
 		
 		sizeX = scWidth / 1024;
 		sizeY = scHeight / 768;
@@ -255,8 +255,8 @@ public class CameraHandler : MonoBehaviour
 	
 	void showAd()
 	{
-        int test = PlayerPrefs.GetInt("NoAds");
-        if (test == 0 && !inGame)
+        int noAds = PlayerPrefs.GetInt("NoAds");
+        if (noAds == 0 && !inGame)
         {
             ChartboostAndroid.cacheInterstitial(null);
             ChartboostAndroid.showInterstitial(null);
@@ -406,9 +406,9 @@ public class CameraHandler : MonoBehaviour
             }
 			
 			//deactivate policePas
-			if(pp == true && defines.timePolicePassBegin + defines.timeToStayInPolicePass < Time.time)
+			if(policePassOn == true && defines.timePolicePassBegin + defines.timeToStayInPolicePass < Time.time)
 			{
-				pp = false;
+				policePassOn = false;
 				defines.isPolicePassActive = false;
 			}
 		}
@@ -593,23 +593,23 @@ public class CameraHandler : MonoBehaviour
 			if(defines.controllerScriptRef.timer_return_to_bike < 4.7)
 				if(defines.bloodScreen == true)
 				{			
-					if(ok)
+					if(stopBoost)
 					{
 						defines.isBoostActive = false;
-						ok = false;
+						stopBoost = false;
 					}
-					if(aux < 2)
+					if(bloodAlpha < 2)
 						decreaseAlpha();
-					if(aux > 2)
+					if(bloodAlpha > 2)
 					{
-						timek = Time.time;
+						bloodEndTime = Time.time;
 						getTimeOnce = false;
-						ok = true;
+						stopBoost = true;
 					}
 				}
 		
 		if(getTimeOnce == false)
-			if(timek+1 > Time.time)
+			if(bloodEndTime+1 > Time.time)
 				if(defines.crashed == true)			
 				{
 					showGameOverWindow = false;
@@ -645,7 +645,7 @@ public class CameraHandler : MonoBehaviour
 			defines.call_broken_first_time = true;
 		
 		if(getTimeOnce == false)
-			if(timek+1 < Time.time && defines.crashed == true)
+			if(bloodEndTime+1 < Time.time && defines.crashed == true)
 				if(showGameOverWindow == false)
 					if(defines.saveMe == false)
 						DecreaseLife();
@@ -690,8 +690,8 @@ public class CameraHandler : MonoBehaviour
 		bloodSplatter.active = true;
 		color = bloodSplatter.renderer.material.color;
 		bloodSplatter.renderer.material.color = color;
-		aux = 0;
-		color.a = aux;
+		bloodAlpha = 0;
+		color.a = bloodAlpha;
 		bloodSplatter.renderer.material.color = color;
 
 		
@@ -708,10 +708,10 @@ public class CameraHandler : MonoBehaviour
 	
 	void decreaseAlpha()
 	{
-		aux += 0.05f;
-		color.a = aux;
+		bloodAlpha += 0.05f;
+		color.a = bloodAlpha;
 
-		if (aux >= 1)
+		if (bloodAlpha >= 1)
 		{
 			color.a = 1;
 		}
@@ -916,8 +916,8 @@ public class CameraHandler : MonoBehaviour
 				{
 					if(defines.usedCars.Count > 0)
 					{
-						int NR = defines.usedCars.Count;
-						for(int i = 0;i<NR;i++)
+						int carCount = defines.usedCars.Count;
+						for(int i = 0;i<carCount;i++)
 						{
 							if(defines.usedCars[0]!=null)
 								defines.usedCars[0].transform.position = new Vector3(0,-20,-100);
@@ -972,8 +972,8 @@ public class CameraHandler : MonoBehaviour
 				{
 					if(defines.usedCars.Count > 0)
 					{
-						int NR = defines.usedCars.Count;
-						for(int i = 0;i<NR;i++)
+						int carCount = defines.usedCars.Count;
+						for(int i = 0;i<carCount;i++)
 						{
 							if(defines.usedCars[0]!=null)
 								defines.usedCars[0].transform.position = new Vector3(0,-20, -100);
@@ -1088,8 +1088,8 @@ public class CameraHandler : MonoBehaviour
 				{
 					if(defines.usedCars.Count > 0)
 					{
-						int NR = defines.usedCars.Count;
-						for(int i=0;i<NR;i++)
+						int carCount = defines.usedCars.Count;
+						for(int i=0;i<carCount;i++)
 						{
 							defines.usedCars[0].transform.position = new Vector3(0,-20, -100);
 							defines.unusedCars.Add(defines.usedCars[0]);

@@ -32,7 +32,7 @@ public class MenuScript : MonoBehaviour
 	float sizeX, sizeY, btnHeight;
 	bool showPurchase;
 
-	int aux;
+	int coins;
 
 	
 
@@ -272,33 +272,33 @@ public class MenuScript : MonoBehaviour
 			switch(str)
 			{
 			case "HighwayRider_30":
-				aux = PlayerPrefs.GetInt("coins" , 0);
-				aux+=30000;
-				PlayerPrefs.SetInt("coins", aux);
+				coins = PlayerPrefs.GetInt("coins" , 0);
+				coins+=30000;
+				PlayerPrefs.SetInt("coins", coins);
 				PlayerPrefs.SetString("newPurchase", string.Empty);
 				break;
 			case "HighwayRider_55":
-				aux = PlayerPrefs.GetInt("coins" , 0);
-				aux+=55000;
-				PlayerPrefs.SetInt("coins", aux);
+				coins = PlayerPrefs.GetInt("coins" , 0);
+				coins+=55000;
+				PlayerPrefs.SetInt("coins", coins);
 				PlayerPrefs.SetString("newPurchase", string.Empty);
 				break;
 			case "HighwayRider_115":
-				aux = PlayerPrefs.GetInt("coins" , 0);
-				aux+=115000;
-				PlayerPrefs.SetInt("coins", aux);
+				coins = PlayerPrefs.GetInt("coins" , 0);
+				coins+=115000;
+				PlayerPrefs.SetInt("coins", coins);
 				PlayerPrefs.SetString("newPurchase", string.Empty);
 				break;
 			case "HighwayRider_240":
-				aux = PlayerPrefs.GetInt("coins" , 0);
-				aux+=240000;
-				PlayerPrefs.SetInt("coins", aux);
+				coins = PlayerPrefs.GetInt("coins" , 0);
+				coins+=240000;
+				PlayerPrefs.SetInt("coins", coins);
 				PlayerPrefs.SetString("newPurchase", string.Empty);
 				break;
 			case "HighwayRider_500":
-				aux = PlayerPrefs.GetInt("coins" , 0);
-				aux+=500000;
-				PlayerPrefs.SetInt("coins", aux);
+				coins = PlayerPrefs.GetInt("coins" , 0);
+				coins+=500000;
+				PlayerPrefs.SetInt("coins", coins);
 				PlayerPrefs.SetString("newPurchase", string.Empty);
 				break;
 			case "HighwayRider_DisableAds":
@@ -323,11 +323,11 @@ public class MenuScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(0, 0, scWidth, scHeight), backgroundFrame);
 		GUI.DrawTexture(new Rect(scWidth/2 - 200*sizeX, 50, 400*sizeX, 150 * sizeY), gameTitle);
 		
-		if(ok){
+		if(showSettings){
 			windowRect = GUI.Window(0, windowRect, DoSettingsWindow, string.Empty, windowStyle);
 		}
 		
-		if (!ok){
+		if (!showSettings){
 			if (GUI.Button (new Rect(scWidth - 370*sizeX, 200 * sizeY, 350 * sizeX, btnHeight * sizeY), string.Empty, playBtn))
 			{
 				defines.playButtonTapSound = true;
@@ -346,7 +346,7 @@ public class MenuScript : MonoBehaviour
 			if (GUI.Button (new Rect(scWidth - 370*sizeX, 400 * sizeY, 350 * sizeX, btnHeight * sizeY), string.Empty, settingsBtn))
 			{
 				defines.playButtonTapSound = true;
-				ok = true;
+				showSettings = true;
 			}
 			
 			if (GUI.Button (new Rect(scWidth - 370*sizeX, 500 * sizeY, 350 * sizeX, btnHeight * sizeY), string.Empty, howToPlayBtn))
@@ -488,7 +488,7 @@ public class MenuScript : MonoBehaviour
 	float windowWidth;
 	float windowHeight;
 	
-	bool ok;
+	bool showSettings;
 	
 	void DoSettingsWindow(int windowID)
 	{
@@ -604,7 +604,7 @@ public class MenuScript : MonoBehaviour
 		if (GUI.Button (new Rect(windowWidth/2 - 250*sizeX, 480 * sizeY, 200 * sizeX, 80 * sizeY), string.Empty, backBtn))
 		{
 			defines.playButtonTapSound = true;
-			ok = false;
+			showSettings = false;
 		}
 		
 		if (GUI.Button (new Rect(windowWidth/2 + 30*sizeX, 480 * sizeY, 210 * sizeX, 80 * sizeY), string.Empty, noAdsBtn))
