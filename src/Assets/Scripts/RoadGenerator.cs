@@ -123,16 +123,16 @@ public class RoadGenerator : MonoBehaviour {
                 obstacleCounter -= Time.deltaTime;
                 if (obstacleCounter <= 0f)
                 {
-                    float temp_ = 0;
+                    float laneX = 0;
                     switch (UnityEngine.Random.Range(0, 4))
                     {
-                        case 0: temp_ = -7.1f;
+                        case 0: laneX = -7.1f;
                             break;
-                        case 1: temp_ = -2.7f;
+                        case 1: laneX = -2.7f;
                             break;
-                        case 2: temp_ = 2.7f;
+                        case 2: laneX = 2.7f;
                             break;
-                        case 3: temp_ = 7.1f;
+                        case 3: laneX = 7.1f;
                             break;
                     }
                     int carVariant = UnityEngine.Random.Range(1, carType);
@@ -141,7 +141,7 @@ public class RoadGenerator : MonoBehaviour {
                         random = UnityEngine.Random.Range(0, defines.unusedCars.Count);
                         temp = defines.unusedCars[random];
                         tempScript = temp.GetComponent<ObstacleScript>();
-                        temp.transform.position = new Vector3(temp_, 0.76f, 100f);
+                        temp.transform.position = new Vector3(laneX, 0.76f, 100f);
                         temp.transform.rotation = Quaternion.identity;
                         defines.unusedCars.Remove(temp);
                         defines.usedCars.Add(temp);

@@ -79,9 +79,9 @@ public class RoadTile : MonoBehaviour
     /*
         returns the correct position in the arrayHolder.
      */
-    private int ReturnObstacleHolderPosition(float temp)
+    private int ReturnObstacleHolderPosition(float laneX)
     {
-        switch (Mathf.RoundToInt(temp * 10))
+        switch (Mathf.RoundToInt(laneX * 10))
         {
             case -71:
                 return 0;
@@ -176,49 +176,49 @@ public class RoadTile : MonoBehaviour
                 }
                 break;
             case 1://right triangle
-                float temp1 = lanePositions[lane + 1];
+                float coinX = lanePositions[lane + 1];
                 for (int i = 0; i <= 4; i++)
                 {
-                    GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(temp1, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
+                    GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(coinX, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
                     temp.transform.parent = holder.transform;
                     if (i < 2)
                     {
-                        temp1 -= 2.7f;
+                        coinX -= 2.7f;
                     }
                     else
                     {
-                        temp1 += 2.7f;
+                        coinX += 2.7f;
                     }
                 }
                 break;
 
             case 2://left triangle
-                temp1 = lanePositions[lane + 1];
+                coinX = lanePositions[lane + 1];
                 for (int i = 0; i <= 4; i++)
                 {
-                    GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(temp1, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
+                    GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(coinX, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
                     temp.transform.parent = holder.transform;
                     if (i < 2)
                     {
-                        temp1 += 2.7f;
+                        coinX += 2.7f;
                     }
                     else
                     {
-                        temp1 -= 2.7f;
+                        coinX -= 2.7f;
                     }
                 }
                 break;
 
             case 3://star
                 float counter = 1;
-                temp1 = 0;
+                coinX = 0;
                 for (int i = 0; i<5; i++)
                 {
                     for (int j = 0; j < counter; j++)
                     {
-                        GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(temp1, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
+                        GameObject temp = Instantiate(coinPrefabs[Random.Range(0, 3)], new Vector3(coinX, 0.6f, zPos + 8 * i), Quaternion.identity) as GameObject;
                         temp.transform.parent = holder.transform;
-                        temp1 += 2.7f;
+                        coinX += 2.7f;
                     }
                     if (i < 2)
                     {
@@ -228,7 +228,7 @@ public class RoadTile : MonoBehaviour
                     {
                         counter -= 2;
                     }
-                    temp1 = -2.7f * Mathf.Floor(counter / 2);
+                    coinX = -2.7f * Mathf.Floor(counter / 2);
                 }
                 break;
         }
